@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class bossImageMove : MonoBehaviour
+{
+    public bool startMove;
+
+    Transform selfTrans;
+    float speed = 5;
+
+    public GameObject showBoss;
+
+    float timeScale = 1;
+
+    public envStatesControl bossEnv;
+
+
+    void Start()
+    {
+        selfTrans = transform;
+    }
+
+    void Update()
+    {
+        if (startMove)
+        {
+            // Moves 5 units per frame toward the centre, not scaled by deltaTime.
+            transform.localPosition = Vector2.MoveTowards(transform.localPosition, new Vector2(0, 0), speed);
+
+            if (Vector2.Distance(transform.localPosition, new Vector2(0, 0)) < 0.1f)
+            {
+                // Once centred, scale grows from 1 to 3 with elapsed time and then holds. At 4 the
+                // object hides and the boss loads. timeScale is not reset here.
+                timeScale += Time.deltaTime;
+                if (timeScale <= 3)
+                {
+                    transform.localScale = new Vector3(timeScale, timeScale, 1);
+                }
+
+                if (timeScale >= 4)
+                {
+                    gameObject.SetActive(false);
+                    bossEnv.loadBoss();
+                }
+
+            }
+        }
+
+
+    }
+
+    void OnDisable()
+    {
+        transform.position = selfTrans.position;
+        transform.localScale = selfTrans.localScale;
+    }
+
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Third sun phase: shows the laser and dies once HP is below 0.
+/// </summary>
+public class bossSunThree : IState
+{
+	public void Start()
+	{
+        bossSunStatesControl.intance.useThreeState();
+    }
+
+	public void Update()
+	{
+        if (bossSunStatesControl.intance.HP<0)
+        {
+            bossSunStatesControl.intance.changeState(bossSunState.die);
+        }
+    }
+
+    public void Exit()
+    {
+        bossSunStatesControl.intance.stopThreeState();
+    }
+}
