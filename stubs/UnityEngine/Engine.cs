@@ -75,9 +75,14 @@ namespace UnityEngine
         }
 
         /// <summary>Pointer down, up and click to the object's EventTriggers, then its Button's onClick.</summary>
-        public static bool click(GameObject go) =>
-            pointer(go, t => t.OnPointerDown(new PointerEventData()), t => t.OnPointerUp(new PointerEventData()),
-                t => t.OnPointerClick(new PointerEventData()), _ => go.GetComponent<Button>()?.onClick.Invoke());
+        public static bool click(GameObject go)
+        {
+            if (!pointer(go, t => t.OnPointerDown(new PointerEventData()), t => t.OnPointerUp(new PointerEventData()),
+                t => t.OnPointerClick(new PointerEventData()))) return false;
+            Button button = go.GetComponent<Button>();
+            if (button != null) guard(button.onClick.Invoke);
+            return true;
+        }
 
         public static bool pointerDown(GameObject go) => pointer(go, t => t.OnPointerDown(new PointerEventData()));
         public static bool pointerUp(GameObject go) => pointer(go, t => t.OnPointerUp(new PointerEventData()));
