@@ -281,7 +281,7 @@ public static class Scenes
         GameObject go = Engine.prefab("scene" + index.ToString("00"));
         go.AddComponent<envStatesControl>();
         ground(go, 50);
-        GameObject enemyCreate = obj("enemyCreate", go.transform, 30, 1);
+        GameObject enemyCreate = obj("enemyCreate", go.transform, 35, 1);
         obj("point", enemyCreate.transform, 10);
         box(obj("hideTrigger", go.transform, 55, 5), 1, 20, true).gameObject.AddComponent<hideTriggerScene>();
         switch (index)
@@ -296,13 +296,13 @@ public static class Scenes
                 GameObject hide = obj("hideFloor", go.transform, 15, 2.35f);
                 hide.AddComponent<SpriteRenderer>().enabled = false;
                 solid(hide, 3, 0.3f, Tags.Ground).AddComponent<hideFloor>();
-                solid(obj("wall", go.transform, 45, 1.1f), 1, 2.2f, Tags.Ground);
+                solid(obj("wall", go.transform, 20, 1.1f), 1, 2.2f, Tags.Ground);
                 break;
             case 8:
                 solid(obj("ciban", go.transform, 20, 0.25f), 1, 0.5f, Tags.Ciban);
                 break;
             case 7:
-                GameObject stone = solid(obj("stone", go.transform, 30, 10), 2, 2, Tags.Ciban);
+                GameObject stone = solid(obj("stone", go.transform, 20, 10), 2, 2, Tags.Ciban);
                 body(stone, true);
                 gunShi gunshi = stone.AddComponent<gunShi>();
                 obj("point01", stone.transform, 0, -12);
