@@ -388,8 +388,8 @@ public static class Scenes
         go.AddComponent<bossNightStatesControl>();
         go.AddComponent<bossNightMove>();
         GameObject second = obj("secondState", go.transform);
-        obj("ponit01", second.transform, -12);
-        obj("ponit02", second.transform, 5);
+        obj("ponit01", second.transform, 5);
+        obj("ponit02", second.transform, -6);
         GameObject three = obj("threeState", go.transform);
         for (int i = 0; i < 5; i++)
         {

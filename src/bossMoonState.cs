@@ -28,19 +28,19 @@ public class bossMoonDie:IState
         bossMoonStatesControl.intance.getRender().color = new Color(1, 1, 1, colorIndex);
         if(colorIndex <= 0)
         {
-            // Deactivating the boss makes the check below pass in the same frame, so Exit runs
+            // Deactivating the boss makes the check below pass in the same frame, so reSet runs
             // right after the fade ends.
             bossMoonStatesControl.intance.gameObject.SetActive(false);
         }
         if (!bossMoonStatesControl.intance.gameObject.activeInHierarchy)
         {
-            Exit();
+            bossMoonStatesControl.intance.reSet();
         }
     }
 
     public void Exit()
     {
-        bossMoonStatesControl.intance.reSet();
+        colorIndex = 1f;
     }
 }
 

@@ -8,7 +8,7 @@ public class dieNight : IState
     public void Start()
     {
         playBtnManager.intance.hideAllPlayerBoss();
-        bossMoonStatesControl.intance.parentEnv.showBossEnd();
+        bossNightStatesControl.intance.parentEnv.showBossEnd();
         bossNightStatesControl.intance.reSet();
     }
 

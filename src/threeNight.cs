@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// This state reads and switches the moon boss controller, not the night one.
-/// </summary>
 public class threeNight : IState
 {
     public void Start()
@@ -11,9 +8,9 @@ public class threeNight : IState
 
     public void Update()
     {
-        if (bossMoonStatesControl.intance.HP < 30)
+        if (bossNightStatesControl.intance.HP < 0)
         {
-            bossMoonStatesControl.intance.changeStates(bossMoonState.first);
+            bossNightStatesControl.intance.changeState(bossNightState.die);
         }
     }
 
