@@ -293,7 +293,7 @@ public static class Scenes
                 obj("flower", go.transform, 5, 4).AddComponent<roate>();
                 break;
             case 3:
-                GameObject hide = obj("hideFloor", go.transform, 15, 2.35f);
+                GameObject hide = obj("hideFloor", go.transform, 8, 2.35f);
                 hide.AddComponent<SpriteRenderer>().enabled = false;
                 solid(hide, 3, 0.3f, Tags.Ground).AddComponent<hideFloor>();
                 solid(obj("wall", go.transform, 20, 1.1f), 1, 2.2f, Tags.Ground);

@@ -133,7 +133,7 @@ public class LevelTests
 
         SpriteRenderer hidden = Play.find("envCreateControl/scene03(Clone)/hideFloor").GetComponent<SpriteRenderer>();
         Assert.False(hidden.enabled);
-        Play.place(165, 3.6f);
+        Play.place(158, 3.6f);
         Assert.True(Play.until(() => hidden.enabled, 1));
         Assert.Null(Play.player.transform.parent);
 
