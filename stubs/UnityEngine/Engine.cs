@@ -43,7 +43,7 @@ namespace UnityEngine
             foreach (GameObject go in roots.Concat(resources.Select(r => r.prefab)).ToArray()) markDestroyed(go);
             roots.Clear(); behaviours.Clear(); colliders.Clear(); bodies.Clear(); kept.Clear();
             pendingDestroy.Clear(); coroutines.Clear(); builders.Clear(); resources.Clear();
-            Input.held.Clear(); Input.down.Clear(); Input.up.Clear(); Input.pendingDown.Clear(); Input.pendingUp.Clear();
+            Input.down.Clear(); Input.up.Clear(); Input.pendingDown.Clear(); Input.pendingUp.Clear();
             Physics2D.reset();
             Random.InitState(1);
             frameCount = 0; sceneIndex = -1; pendingScene = -1; quit = false; loading = false;
@@ -62,8 +62,8 @@ namespace UnityEngine
 
         internal static void load(int buildIndex) => pendingScene = buildIndex;
 
-        public static void press(KeyCode key) { Input.pendingDown.Add(key); Input.held.Add(key); }
-        public static void release(KeyCode key) { Input.pendingUp.Add(key); Input.held.Remove(key); }
+        public static void press(KeyCode key) => Input.pendingDown.Add(key);
+        public static void release(KeyCode key) => Input.pendingUp.Add(key);
 
         /// <summary>A root's name, then children per segment; hidden objects are found too.</summary>
         public static GameObject find(string path)

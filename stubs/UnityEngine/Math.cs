@@ -58,8 +58,6 @@ namespace UnityEngine
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 down => new Vector3(0, -1, 0);
-        public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 back => new Vector3(0, 0, -1);
@@ -138,10 +136,7 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public static Color white => new Color(1, 1, 1, 1);
-        public static Color black => new Color(0, 0, 0, 1);
-        public static Color red => new Color(1, 0, 0, 1);
         public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
@@ -151,7 +146,6 @@ namespace UnityEngine
         public const float Deg2Rad = MathF.PI / 180;
         public const float Rad2Deg = 180 / MathF.PI;
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int i) => Math.Abs(i);
     }
 
     public static class Random
@@ -159,8 +153,6 @@ namespace UnityEngine
         internal static System.Random generator = new System.Random();
         public static int Range(int minInclusive, int maxExclusive) =>
             maxExclusive <= minInclusive ? minInclusive : generator.Next(minInclusive, maxExclusive);
-        public static float Range(float minInclusive, float maxInclusive) =>
-            minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);
         public static void InitState(int seed) => generator = new System.Random(seed);
     }
 
@@ -176,25 +168,21 @@ namespace UnityEngine
     {
         /// <summary>Every frame is 0.02 s of game time, FixedUpdate and Update alike.</summary>
         public static float deltaTime => Engine.step;
-        public static float fixedDeltaTime => Engine.step;
         public static float time => (float)(Engine.frameCount * (double)Engine.step);
-        public static int frameCount => Engine.frameCount;
     }
 
     public static class Input
     {
-        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(),
-            up = new HashSet<KeyCode>(), pendingDown = new HashSet<KeyCode>(), pendingUp = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(),
+            pendingDown = new HashSet<KeyCode>(), pendingUp = new HashSet<KeyCode>();
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool GetKey(KeyCode key) => held.Contains(key);
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
         public static void LogWarning(object message) => Console.Error.WriteLine("warning: " + message);
-        public static void LogError(object message) => Console.Error.WriteLine("error: " + message);
         public static void LogException(Exception exception) => Console.Error.WriteLine("exception: " + exception);
     }
 

@@ -87,11 +87,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public int buildIndex { get; internal set; }
-    }
-
     public static class SceneManager
     {
         /// <summary>Takes effect at the start of the next frame.</summary>
@@ -102,8 +97,6 @@ namespace UnityEngine.SceneManagement
             Engine.load(sceneBuildIndex);
             return new AsyncOperation();
         }
-
-        public static Scene GetActiveScene() => new Scene { buildIndex = Engine.sceneIndex };
     }
 }
 

@@ -42,7 +42,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; internal set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, false) { }
         public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)), false)
         {
@@ -107,8 +106,6 @@ namespace UnityEngine
             return default;
         }
 
-        public bool CompareTag(string tag) => this.tag == tag;
-
         /// <summary>An active object by name, or by path from a root when the name holds '/'.</summary>
         public static GameObject Find(string name)
         {
@@ -129,11 +126,9 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public bool CompareTag(string tag) => gameObject.tag == tag;
     }
 
     public class Behaviour : Component
@@ -144,7 +139,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.startCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.stopCoroutines(this);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -165,10 +159,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => true;
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public class Transform : Component
     {

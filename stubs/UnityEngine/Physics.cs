@@ -16,7 +16,7 @@ namespace UnityEngine
         public float mass = 1;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
+            velocity += mode == ForceMode2D.Impulse ? force / mass : force * Engine.step / mass;
     }
 
     public class Collider2D : Behaviour
