@@ -130,33 +130,33 @@ namespace UnityEngine
         internal static void step(float dt)
         {
             Collider2D[] colliders = Engine.colliders.Where(working).ToArray();
-            var bodyOf = colliders.ToDictionary(c => c, c => c.attachedRigidbody, ReferenceEqualityComparer.Instance);
+            var bodyOf = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
             foreach (Rigidbody2D body in Engine.bodies.Where(b => b.on && !b.destroyed && !b.isKinematic).ToArray())
             {
                 Transform t = body.transform;
                 Vector3 before = t.position;
                 body.velocity.y -= gravity * body.gravityScale * dt;
                 t.position = before + (Vector3)(body.velocity * dt);
-                foreach (Collider2D own in colliders.Where(c => bodyOf[c] == (object)body && !c.isTrigger))
+                foreach (Collider2D own in colliders.Where(c => ReferenceEquals(bodyOf[c], body) && !c.isTrigger))
                     foreach (Collider2D other in colliders)
                     {
-                        var otherBody = (Rigidbody2D)bodyOf[other];
+                        Rigidbody2D otherBody = bodyOf[other];
                         if (other.isTrigger || other == own || !(otherBody is null) && (otherBody == body || !otherBody.isKinematic)) continue;
                         pushOut(body, own, other, t.position - before);
                     }
             }
 
             var now = new Dictionary<(int, int), Contact>();
-            var boxes = colliders.ToDictionary(c => c, c => c.box(), ReferenceEqualityComparer.Instance);
+            var boxes = colliders.ToDictionary(c => c, c => c.box());
             foreach (Collider2D a in colliders)
             {
-                var bodyA = (Rigidbody2D)bodyOf[a];
+                Rigidbody2D bodyA = bodyOf[a];
                 if (bodyA is null) continue;
                 foreach (Collider2D b in colliders)
                 {
-                    var bodyB = (Rigidbody2D)bodyOf[b];
+                    Rigidbody2D bodyB = bodyOf[b];
                     if (a == b || bodyB == bodyA || !(bodyB is null) && b.id < a.id) continue;
-                    Box boxA = (Box)boxes[a], boxB = (Box)boxes[b];
+                    Box boxA = boxes[a], boxB = boxes[b];
                     if (boxA.overlapX(boxB) < -epsilon || boxA.overlapY(boxB) < -epsilon) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && bodyA.isKinematic && (bodyB is null || bodyB.isKinematic)) continue;
