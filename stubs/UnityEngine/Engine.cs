@@ -121,7 +121,7 @@ namespace UnityEngine
             double now = frameCount * (double)step;
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (c.done || !c.owner.on || c.owner.destroyed) { coroutines.Remove(c); continue; }
+                if (c.done) { coroutines.Remove(c); continue; }
                 if (c.resumeAt == 0 ? c.frame == frameCount : now < c.resumeAt - 1e-6) continue;
                 if (!advance(c)) coroutines.Remove(c);
             }
@@ -246,6 +246,7 @@ namespace UnityEngine
             {
                 c.gameObject.components.Remove(c);
                 if (c.on) { c.on = false; send(c, "OnDisable"); }
+                if (c is MonoBehaviour b) stopCoroutines(b);
                 c.destroyed = true;
                 return;
             }

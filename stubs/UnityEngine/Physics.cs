@@ -19,7 +19,7 @@ namespace UnityEngine
             velocity += mode == ForceMode2D.Impulse ? force / mass : force * Engine.step / mass;
     }
 
-    public class Collider2D : Behaviour
+    public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
         public Vector2 offset;
@@ -38,7 +38,7 @@ namespace UnityEngine
             }
         }
 
-        internal virtual Box box() => new Box(transform.position.x, transform.position.y, transform.position.x, transform.position.y);
+        internal abstract Box box();
     }
 
     public class BoxCollider2D : Collider2D
