@@ -40,7 +40,6 @@ public class bossMoonDie:IState
 
     public void Exit()
     {
-        colorIndex = 1f;
     }
 }
 

@@ -45,7 +45,7 @@ namespace UnityEngine
             pendingDestroy.Clear(); coroutines.Clear(); builders.Clear(); resources.Clear();
             Input.down.Clear(); Input.up.Clear(); Input.pendingDown.Clear(); Input.pendingUp.Clear();
             Physics2D.reset();
-            Random.InitState(1);
+            Random.generator = new System.Random(1);
             frameCount = 0; sceneIndex = -1; pendingScene = -1; quit = false; loading = false;
         }
 

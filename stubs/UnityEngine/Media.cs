@@ -11,14 +11,10 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        /// <summary>The triggers set so far, in order.</summary>
-        public readonly List<string> triggers = new List<string>();
-        /// <summary>The state last played.</summary>
-        public string state { get; private set; }
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
-        public void SetTrigger(string name) => triggers.Add(name);
-        public void Play(string stateName) => state = stateName;
+        public void SetTrigger(string name) { }
+        public void Play(string stateName) { }
     }
 
     public class Material : Object { }

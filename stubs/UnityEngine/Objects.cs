@@ -21,7 +21,6 @@ namespace UnityEngine
             return aNull || bNull ? aNull == bNull : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => id;
         public override string ToString() => name;

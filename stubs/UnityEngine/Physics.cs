@@ -6,23 +6,20 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float gravityScale = 1;
         public bool isKinematic;
-        public float mass = 1;
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force * Engine.step / mass;
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
     }
 
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         /// <summary>The nearest Rigidbody2D on this object or a parent.</summary>
         public Rigidbody2D attachedRigidbody
@@ -45,13 +42,12 @@ namespace UnityEngine
     {
         public Vector2 size = Vector2.one;
 
-        /// <summary>The transform position plus the offset, both offset and size scaled by the lossy scale.</summary>
+        /// <summary>The transform position, with the size scaled by the lossy scale.</summary>
         internal override Box box()
         {
             Vector3 scale = transform.lossyScale, p = transform.position;
-            float cx = p.x + offset.x * scale.x, cy = p.y + offset.y * scale.y;
             float hw = Math.Abs(size.x * scale.x) / 2, hh = Math.Abs(size.y * scale.y) / 2;
-            return new Box(cx - hw, cy - hh, cx + hw, cy + hh);
+            return new Box(p.x - hw, p.y - hh, p.x + hw, p.y + hh);
         }
     }
 
@@ -65,8 +61,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public float distance;
-        public Vector2 point;
     }
 
     internal struct Box
@@ -110,7 +104,7 @@ namespace UnityEngine
                 if (near < best)
                 {
                     best = near;
-                    hit = new RaycastHit2D { collider = c, distance = near, point = origin + d * near };
+                    hit = new RaycastHit2D { collider = c };
                 }
             }
             return hit;

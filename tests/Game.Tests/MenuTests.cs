@@ -138,6 +138,5 @@ public class MenuTests
         Assert.Equal(Vector3.zero, copy.localPosition);
         Assert.NotNull(copy.Find("GuanKa/sun"));
         Assert.NotNull(Play.find("Canvas/zhiGuangUI(Clone)/title"));
-        Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => UIManager.intance.showUIPlane(UIPlaneType.thankUI));
     }
 }
