@@ -113,13 +113,13 @@ public class JumpState : IState
     void changeState()
     {
 
-        // Both checks run. If the player is grounded and touching a wall in the same frame, the
-        // slide request comes last.
+        // Grounded goes to idle even when a wall is touched in the same frame; else a wall
+        // starts the slide.
         if (playerStatesControl.intance.isDown)
         {
             playerStatesControl.intance.changeState(playerState.idle);
         }
-        if (playerStatesControl.intance.isLeft || playerStatesControl.intance.isRight)
+        else if (playerStatesControl.intance.isLeft || playerStatesControl.intance.isRight)
         {
             playerStatesControl.intance.changeState(playerState.slide);
         }
@@ -160,7 +160,7 @@ public class JumpState : IState
         }
         if (h > 0)
         {
-            Quaternion q = new Quaternion(0, 0, 0, 0);
+            Quaternion q = new Quaternion(0, 0, 0, 1);
             playerStatesControl.intance.transform.rotation = q;
             playerStatesControl.intance.getRay().localRotation = q;
         }

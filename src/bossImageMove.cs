@@ -4,7 +4,7 @@ public class bossImageMove : MonoBehaviour
 {
     public bool startMove;
 
-    Transform selfTrans;
+    Vector3 selfPos, selfScale;
     float speed = 5;
 
     public GameObject showBoss;
@@ -16,7 +16,8 @@ public class bossImageMove : MonoBehaviour
 
     void Start()
     {
-        selfTrans = transform;
+        selfPos = transform.position;
+        selfScale = transform.localScale;
     }
 
     void Update()
@@ -29,7 +30,7 @@ public class bossImageMove : MonoBehaviour
             if (Vector2.Distance(transform.localPosition, new Vector2(0, 0)) < 0.1f)
             {
                 // Once centred, scale grows from 1 to 3 with elapsed time and then holds. At 4 the
-                // object hides and the boss loads. timeScale is not reset here.
+                // object hides and the boss loads. OnDisable resets timeScale.
                 timeScale += Time.deltaTime;
                 if (timeScale <= 3)
                 {
@@ -50,8 +51,9 @@ public class bossImageMove : MonoBehaviour
 
     void OnDisable()
     {
-        transform.position = selfTrans.position;
-        transform.localScale = selfTrans.localScale;
+        transform.position = selfPos;
+        transform.localScale = selfScale;
+        timeScale = 1;
     }
 
 }

@@ -198,8 +198,8 @@ public class bossMoonThree : IState
     /// </summary>
     public void Update()
     {
-        // Strictly below zero: a boss at exactly 0 HP stays in phase three.
-        if(bossMoonStatesControl.intance.HP < 0)
+        // At 0 HP or below the boss dies.
+        if(bossMoonStatesControl.intance.HP <= 0)
         {
             bossMoonStatesControl.intance.changeStates(bossMoonState.die);
         }

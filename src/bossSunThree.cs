@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Third sun phase: shows the laser and dies once HP is below 0.
+/// Third sun phase: shows the laser and dies once HP is 0 or below.
 /// </summary>
 public class bossSunThree : IState
 {
@@ -12,7 +12,7 @@ public class bossSunThree : IState
 
 	public void Update()
 	{
-        if (bossSunStatesControl.intance.HP<0)
+        if (bossSunStatesControl.intance.HP<=0)
         {
             bossSunStatesControl.intance.changeState(bossSunState.die);
         }

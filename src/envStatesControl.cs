@@ -78,9 +78,10 @@ public class envStatesControl : MonoBehaviour {
         }
         if(boss == null && !isStartScene)
         {
-            // GetComponentsInChildren also returns the enemyCreate transform itself, so an enemy
-            // also spawns at the container position.
+            // GetComponentsInChildren also returns the enemyCreate transform itself, first; only
+            // its child points spawn enemies.
             enemyCreateTrans = new List<Transform>(this.transform.Find("enemyCreate").GetComponentsInChildren<Transform>());
+            enemyCreateTrans.RemoveAt(0);
             enemyObj = new List<GameObject>();
             loadEnemy();
         }

@@ -40,5 +40,7 @@ public class gunShi : MonoBehaviour {
         // Reset on disable, so a reused stone starts at its spawn point and waits again.
         this.transform.position = selfTrans;
         startGunShi = false;
+        GetComponent<Rigidbody2D>().isKinematic = true;
+        GetComponent<Rigidbody2D>().velocity = Vector2.zero;
     }
 }

@@ -196,6 +196,8 @@ public class playBtnManager : MonoBehaviour
         {
             jumpIndex = 0;
             playerStatesControl.intance.changeState(playerState.jump);
+            // Handled here; the check below would take the same tap again.
+            return;
 
         }
         else
@@ -213,11 +215,13 @@ public class playBtnManager : MonoBehaviour
                 }
 
                 jumpIndex++;
+                return;
             }
             //如果是滑铲状态，触发滑铲跳跃
             if(playerStatesControl.intance.playerFSM.nowState.stateType == playerState.slide)
             {
                 playerStatesControl.intance.jumpSlide = true;//滑跳
+                return;
             }
         }
 

@@ -251,9 +251,8 @@ public class eyeRun : IState
         selfTrans.position = Vector2.MoveTowards(selfTrans.position,playerTrans.position,runSpeed * Time.deltaTime);
         if (playerTrans.position.x - selfTrans.position.x > 0)
         {
-            // Changes facing by the sign of the x difference; these raw quaternions are used as
-            // they stand.
-            selfTrans.rotation = new Quaternion(0, 0, 0, 0);
+            // Changes facing by the sign of the x difference: no turn, or 180 around y.
+            selfTrans.rotation = new Quaternion(0, 0, 0, 1);
         }
         else
         {

@@ -8,7 +8,7 @@ public class threeNight : IState
 
     public void Update()
     {
-        if (bossNightStatesControl.intance.HP < 0)
+        if (bossNightStatesControl.intance.HP <= 0)
         {
             bossNightStatesControl.intance.changeState(bossNightState.die);
         }

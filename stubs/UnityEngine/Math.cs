@@ -118,11 +118,11 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
-        /// <summary>Unit length, as the engine keeps every rotation; a zero quaternion is the identity.</summary>
+        /// <summary>Unit length, as the engine keeps every rotation; a zero quaternion has none and gives NaN.</summary>
         internal Quaternion normalised()
         {
             float m = MathF.Sqrt(x * x + y * y + z * z + w * w);
-            return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+            return new Quaternion(x / m, y / m, z / m, w / m);
         }
     }
 

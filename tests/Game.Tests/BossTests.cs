@@ -103,7 +103,7 @@ public class BossTests
         Assert.False(sun.transform.Find("sencondGuang").gameObject.activeSelf);
         Assert.True(sun.transform.Find("JiGuang").gameObject.activeSelf);
         Assert.False(shown(env, "TheEnd"));
-        Assert.True(throwUntil(() => sun.HP < 0, 10));
+        Assert.True(throwUntil(() => sun.HP <= 0, 10));
         Play.wait(2.1f);
         Assert.True(sun == null);
         Assert.True(shown(env, "TheEnd"));
@@ -127,7 +127,8 @@ public class BossTests
 
         Assert.True(throwUntil(() => moon.HP <= 30, 60));
         Assert.True(Play.until(() => moon.transform.Find("jiguang").gameObject.activeSelf, 8.1f));
-        Assert.True(throwUntil(() => moon.HP < 0, 30));
+        Assert.True(throwUntil(() => moon.HP <= 0, 30));
+        Assert.Equal(0, moon.HP);
         Play.wait(1);
         Assert.InRange(moon.GetComponent<SpriteRenderer>().color.a, 0.3f, 0.7f);
         Assert.True(shown(env, "TheEnd"));

@@ -8,7 +8,7 @@ public class LevelTests
 {
     static void immune() => Play.player.GetComponent<PlayerTriggerEnvent>().playerAlive = true;
 
-    // Section 1 (x 100) holds two sun eyes, at x 135 and 145.
+    // Section 1 (x 100) holds one sun eye, at x 145, at the child point of enemyCreate.
     static enemyEyeStateControl eyeAt(float x) =>
         Play.pooled(Tags.sunEnemy).Select(g => g.GetComponent<enemyEyeStateControl>()).Single(e => e.transform.position.x == x);
 
@@ -16,15 +16,18 @@ public class LevelTests
     public void anEyeIdlesChasesSwingsDiesToAShurikenFadesAndComesBackIdle()
     {
         Play.level(gameType.story, sceneType.sun);
-        enemyEyeStateControl eye = eyeAt(135);
+        Assert.Equal(4, Play.pooled(Tags.sunEnemy).Length);
+        enemyEyeStateControl eye = eyeAt(145);
         Play.wait(0.1f);
         Assert.Equal(enemyState.idle, eye.nowState);
 
         immune();
-        Play.place(128, 1);
+        Play.place(150, 1);
         Play.wait(0.1f);
         Assert.Equal(enemyState.run, eye.nowState);
-        Assert.True(eye.transform.position.x < 135);
+        Assert.True(eye.transform.position.x > 145);
+        Assert.Equal(1, eye.transform.rotation.w);
+        Play.place(138, 1);
         Assert.True(Play.until(() => eye.nowState == enemyState.attack, 2));
 
         Play.wait(0.6f);
@@ -47,7 +50,7 @@ public class LevelTests
     }
 
     [Theory]
-    [InlineData(128, 1, false)] // an eye chases and touches
+    [InlineData(138, 1, false)] // an eye chases and touches
     [InlineData(217, 1, true)] // the spikes in section 8
     [InlineData(270, 1, false)] // under the stone in section 7, in its zone
     [InlineData(60, -5, false)] // below the ground, down to the outScene line
@@ -142,6 +145,10 @@ public class LevelTests
         Assert.Equal(10, stone.transform.position.y);
         Play.place(270, 1);
         Assert.True(Play.until(() => !stone.activeSelf, 2));
+        Assert.Equal(new Vector3(270, 10, 0), stone.transform.position);
+        Play.place(285, 1);
+        stone.SetActive(true);
+        Play.wait(0.5f);
         Assert.Equal(new Vector3(270, 10, 0), stone.transform.position);
 
         Transform flower = Play.find("envCreateControl/scene01(Clone)/flower").transform;

@@ -102,6 +102,15 @@ public class PlayTests
         Assert.True(Play.until(() => Play.state == playerState.idle, 3));
         Assert.True(Play.player.isDown);
 
+        // In a hide zone the same taps jump once, then double jump.
+        Play.player.GetComponent<PlayerTriggerEnvent>().playerAlive = true;
+        Play.click("Canvas/Btn/jumpBtn");
+        Assert.DoesNotContain("sound Audio/playerDoubleJump", Play.lines());
+        Play.wait(0.1f);
+        Play.click("Canvas/Btn/jumpBtn");
+        Assert.Contains("sound Audio/playerDoubleJump", Play.lines());
+        Assert.True(Play.until(() => Play.state == playerState.idle, 3));
+
         // The wall in section 3 stands at x 170, 2.2 high.
         Play.place(167, 1);
         Play.press("Canvas/Btn/frontBtn");
@@ -114,6 +123,16 @@ public class PlayTests
         Play.click("Canvas/Btn/jumpBtn");
         Assert.True(rig.velocity.x < -5 && rig.velocity.y > 5);
         Assert.True(Play.until(() => Play.player.isDown, 3));
+
+        // From the other side the slide turns the player back to face right.
+        Play.release("Canvas/Btn/frontBtn");
+        Play.place(173, 1);
+        Play.press("Canvas/Btn/backBtn");
+        Play.wait(0.5f);
+        Play.click("Canvas/Btn/jumpBtn");
+        Assert.True(Play.until(() => Play.state == playerState.slide, 0.5f));
+        Assert.True(Play.player.isLeft);
+        Assert.Equal(1, Play.player.transform.rotation.w);
     }
 
     [Fact]
