@@ -6,8 +6,6 @@ using Xunit;
 
 public class LevelTests
 {
-    static void immune() => Play.player.GetComponent<PlayerTriggerEnvent>().playerAlive = true;
-
     // Section 1 (x 100) holds one sun eye, at x 145, at the child point of enemyCreate.
     static enemyEyeStateControl eyeAt(float x) =>
         Play.pooled(Tags.sunEnemy).Select(g => g.GetComponent<enemyEyeStateControl>()).Single(e => e.transform.position.x == x);
@@ -21,7 +19,7 @@ public class LevelTests
         Play.wait(0.1f);
         Assert.Equal(enemyState.idle, eye.nowState);
 
-        immune();
+        Play.immune();
         Play.place(150, 1);
         Play.wait(0.1f);
         Assert.Equal(enemyState.run, eye.nowState);
@@ -89,7 +87,7 @@ public class LevelTests
     public void passingASectionHidesItAndKillsItsEyes()
     {
         Play.level(gameType.story, sceneType.sun);
-        immune();
+        Play.immune();
         enemyEyeStateControl eye = eyeAt(145);
         Play.place(156, 1);
         Play.wait(0.1f);
@@ -103,7 +101,7 @@ public class LevelTests
     public void endlessAddsASectionAtEachPassAndABossSectionAfterTheEighth()
     {
         Play.level(gameType.noEnd, sceneType.night);
-        immune();
+        Play.immune();
         Transform env = Play.find("envCreateControl").transform;
         envStatesControl[] first = env.GetComponentsInChildren<envStatesControl>();
         for (int pass = 1; pass <= 3; pass++)
@@ -124,7 +122,7 @@ public class LevelTests
     public void gadgetsCarryShowDropAndSpin()
     {
         Play.level(gameType.story, sceneType.sun);
-        immune();
+        Play.immune();
         Transform floor = Play.find("envCreateControl/scene01(Clone)/moveFloor").transform;
         Play.place(floor.position.x, 3.6f);
         Assert.True(Play.until(() => Play.player.transform.parent == floor, 1));

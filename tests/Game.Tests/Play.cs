@@ -89,6 +89,9 @@ static class Play
 
     public static playerState state => player.playerFSM.nowState.stateType;
 
+    /// <summary>Keeps the player safe from enemies and shots, as a hide zone does.</summary>
+    public static void immune() => player.GetComponent<PlayerTriggerEnvent>().playerAlive = true;
+
     /// <summary>Puts the player at a point, at rest.</summary>
     public static void place(float x, float y)
     {

@@ -103,7 +103,7 @@ public class PlayTests
         Assert.True(Play.player.isDown);
 
         // In a hide zone the same taps jump once, then double jump.
-        Play.player.GetComponent<PlayerTriggerEnvent>().playerAlive = true;
+        Play.immune();
         Play.click("Canvas/Btn/jumpBtn");
         Assert.DoesNotContain("sound Audio/playerDoubleJump", Play.lines());
         Play.wait(0.1f);
