@@ -52,8 +52,7 @@ public sealed class FSMControl<TLable>
         // only for an explicitly stored null.
         if(stateDict[lable]!=null)
         {
-            State<TLable> newState = new State<TLable>(lable,stateDict[lable]);
-            nowState = newState;
+            nowState = new State<TLable>(lable,stateDict[lable]);
             // Start may itself call changeState again, as AttackState.Update does; nowState is
             // already assigned before Start runs.
             nowState.state.Start();

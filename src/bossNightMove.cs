@@ -29,8 +29,7 @@ public class bossNightMove : MonoBehaviour {
         secondTrans[1] = transform.Find("secondState/ponit02").position;
         for (int i = 0; i < 5; i++)
         {
-            string sr = "threeState/ponit0" + (i + 1);
-            threeTrans[i] = transform.Find(sr).position;            
+            threeTrans[i] = transform.Find("threeState/ponit0" + (i + 1)).position;
         }
 
         render = GetComponent<SpriteRenderer>();
