@@ -57,9 +57,9 @@ public class AudioControl : MonoBehaviour
     void loadAudioPathByJson()
     {
         audioPathDict  = new Dictionary<audioType, string>();
-        TextAsset itemDict = Resources.Load<TextAsset>("Audio/audioJson");
-        List<audioItem> audioItemDict = JsonMapper.ToObject<List<audioItem>>(itemDict.text);
-        foreach(audioItem audio in audioItemDict)
+        TextAsset audioJson = Resources.Load<TextAsset>("Audio/audioJson");
+        List<audioItem> audioItems = JsonMapper.ToObject<List<audioItem>>(audioJson.text);
+        foreach(audioItem audio in audioItems)
         {
             // Add throws if the JSON lists the same audio type twice.
             audioPathDict.Add(audio.audioTy,audio.path);

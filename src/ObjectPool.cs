@@ -23,10 +23,10 @@ public class ObjectPool : MonoBehaviour
         {
             for(int i=0;i<item.countToPool;i++)
             {
-                GameObject tem = Instantiate(item.objectToPool);
-                tem.transform.parent = this.transform;
-                tem.SetActive(false);
-                objectPool.Add(tem);
+                GameObject go = Instantiate(item.objectToPool);
+                go.transform.parent = this.transform;
+                go.SetActive(false);
+                objectPool.Add(go);
             }
         }
     }
@@ -45,14 +45,14 @@ public class ObjectPool : MonoBehaviour
         { 
             if(item.objectToPool.tag ==tag)
             {
-                GameObject temItem = Instantiate(item.objectToPool);
+                GameObject go = Instantiate(item.objectToPool);
                 // countToPool grows with each extra instance. shouldExpand is not checked here.
                 item.countToPool++;
-                temItem.transform.parent = this.transform;
+                go.transform.parent = this.transform;
                 // The new object comes back inactive; the caller must activate it.
-                temItem.SetActive(false);
-                objectPool.Add(temItem);
-                return temItem;
+                go.SetActive(false);
+                objectPool.Add(go);
+                return go;
             }
         }
         Debug.LogWarning("从对象池中提取游戏物体的方法没有执行！！！");

@@ -107,9 +107,9 @@ public class bossMoonFirst : IState
     private void popZidan()
     {
         // Shots come from the pool by tag and start at the boss position each time.
-        var temp = ObjectPool.intance.getObjByTag("bossMoonZidan");
-        temp.transform.position = bossMoonStatesControl.intance.transform.position;
-        temp.SetActive(true);
+        var zid = ObjectPool.intance.getObjByTag("bossMoonZidan");
+        zid.transform.position = bossMoonStatesControl.intance.transform.position;
+        zid.SetActive(true);
     }
 
     /// <summary>
@@ -136,7 +136,7 @@ public class bossMoonSecond : IState
     /// <summary>
     /// 时间
     /// </summary>
-    float timer,ttime;
+    float timer,time;
 
     /// <summary>
     /// 用一起给该状态
@@ -154,10 +154,10 @@ public class bossMoonSecond : IState
     /// </summary>
     public void Update()
     {
-        ttime += Time.deltaTime;
-        // ttime counts up to SecondTime and is cleared in Exit, so every visit lasts the full
+        time += Time.deltaTime;
+        // time counts up to SecondTime and is cleared in Exit, so every visit lasts the full
         // time.
-        if (ttime >= timer)
+        if (time >= timer)
         {
             bossMoonStatesControl.intance.changeStates(bossMoonState.first);
         }
@@ -171,7 +171,7 @@ public class bossMoonSecond : IState
         bossMoonStatesControl.intance.transform.localScale = new Vector3(4, 4, 0);
         bossMoonStatesControl.intance.hideTrai();
         bossMoonStatesControl.intance.transform.localPosition = Vector3.zero;
-        ttime = 0;
+        time = 0;
     }
 }
 

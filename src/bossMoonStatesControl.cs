@@ -105,17 +105,17 @@ public class bossMoonStatesControl : MonoBehaviour {
 
     private void addStates()
     {
-        bossMoonFirst firstMoonFSM = new bossMoonFirst ();
-        bossMoonFSM.addState(bossMoonState.first, firstMoonFSM);
+        bossMoonFirst first = new bossMoonFirst ();
+        bossMoonFSM.addState(bossMoonState.first, first);
 
-        bossMoonSecond secondFSMControl = new bossMoonSecond();
-        bossMoonFSM.addState(bossMoonState.second, secondFSMControl);
+        bossMoonSecond second = new bossMoonSecond();
+        bossMoonFSM.addState(bossMoonState.second, second);
 
-        bossMoonThree threeMoonFSM = new bossMoonThree();
-        bossMoonFSM.addState(bossMoonState.three, threeMoonFSM);
+        bossMoonThree three = new bossMoonThree();
+        bossMoonFSM.addState(bossMoonState.three, three);
 
-        bossMoonDie dieMoonFSM = new bossMoonDie();
-        bossMoonFSM.addState(bossMoonState.die, dieMoonFSM);
+        bossMoonDie die = new bossMoonDie();
+        bossMoonFSM.addState(bossMoonState.die, die);
     }
 
     public void changeStates(bossMoonState state)
@@ -157,9 +157,9 @@ public class bossMoonStatesControl : MonoBehaviour {
         return render;
     }
 
-    public void takeDamage(float tem)
+    public void takeDamage(float damage)
     {
-        HP -= tem;
+        HP -= damage;
     }
 
     public void reSet()

@@ -42,14 +42,14 @@ public class bossMoonZidan : MonoBehaviour {
 
     private void setRoate()
     {
-        float tem = Vector2.Angle(selfTrans, playerTrans)/Mathf.PI*180;
+        float angle = Vector2.Angle(selfTrans, playerTrans)/Mathf.PI*180;
         if (playerTrans.x>selfTrans.x)
         {
-            transform.Rotate(Vector3.forward * -tem);
+            transform.Rotate(Vector3.forward * -angle);
         }
         else
         {
-            transform.Rotate(Vector3.forward * tem);
+            transform.Rotate(Vector3.forward * angle);
         }
     }
 

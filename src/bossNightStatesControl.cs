@@ -62,17 +62,17 @@ public class bossNightStatesControl : MonoBehaviour {
    
     private void addStates()
     {
-        firstNight fristNightFSM = new firstNight();
-        bossNightFSM.addState(bossNightState.first, fristNightFSM);
+        firstNight first = new firstNight();
+        bossNightFSM.addState(bossNightState.first, first);
 
-        secondNight secondFSMControl = new secondNight();
-        bossNightFSM.addState(bossNightState.second, secondFSMControl);
+        secondNight second = new secondNight();
+        bossNightFSM.addState(bossNightState.second, second);
 
-        threeNight threeNightFSM = new threeNight();
-        bossNightFSM.addState(bossNightState.three, threeNightFSM);
+        threeNight three = new threeNight();
+        bossNightFSM.addState(bossNightState.three, three);
 
-        dieNight dieNightFSM = new dieNight();
-        bossNightFSM.addState(bossNightState.die, dieNightFSM);
+        dieNight die = new dieNight();
+        bossNightFSM.addState(bossNightState.die, die);
     }
     
 	void Start () {
@@ -97,9 +97,9 @@ public class bossNightStatesControl : MonoBehaviour {
         bossNightMove.intance.nowState=bossNightFSM.nowState.stateType;
     }
 
-    public void takeDamage(float tem)
+    public void takeDamage(float damage)
     {
-        HP -= tem;
+        HP -= damage;
     }
 
     public void reSet()

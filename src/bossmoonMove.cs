@@ -134,14 +134,14 @@ public class bossmoonMove : MonoBehaviour {
     /// <summary>
     /// 当第一个阶段的时候月亮运动的状态
     /// </summary>
-    /// <param name="temp"></param>
+    /// <param name="points"></param>
     /// <param name="speed"></param>
-    void updateTransFirst(Vector3[] temp,float speed)
+    void updateTransFirst(Vector3[] points,float speed)
     {
         if (!getPoint)
         {
             // A new random floor point is picked only after the previous one was reached.
-            point = getPointTrans(temp);
+            point = getPointTrans(points);
             getPoint = true;
         }
         // A zero point is treated as "no target", so a floor marker placed exactly at the origin

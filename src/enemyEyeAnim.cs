@@ -12,9 +12,9 @@ public class enemyEyeAnim {
     /// The Animator is read from the controller, so this must be built after the controller has
     /// assigned anim.
     /// </summary>
-    public enemyEyeAnim(enemyEyeStateControl temp)
+    public enemyEyeAnim(enemyEyeStateControl control)
     {
-        control = temp;
+        this.control = control;
         anim = control.getEyeAnim();
     }
 

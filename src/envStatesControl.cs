@@ -122,28 +122,28 @@ public class envStatesControl : MonoBehaviour {
             case sceneType.sun:
                 foreach (var item in enemyCreateTrans)
                 {
-                    var tmep = ObjectPool.intance.getObjByTag("sunEnemy");
-                    tmep.transform.position = item.position;
-                    tmep.SetActive(true);
-                    enemyObj.Add(tmep);
+                    var enemy = ObjectPool.intance.getObjByTag("sunEnemy");
+                    enemy.transform.position = item.position;
+                    enemy.SetActive(true);
+                    enemyObj.Add(enemy);
                 }
                 break;
             case sceneType.moon:
                 foreach (var item in enemyCreateTrans)
                 {
-                    var tmep = ObjectPool.intance.getObjByTag("moonEnemy");
-                    tmep.transform.position = item.position;
-                    tmep.SetActive(true);
-                    enemyObj.Add(tmep);
+                    var enemy = ObjectPool.intance.getObjByTag("moonEnemy");
+                    enemy.transform.position = item.position;
+                    enemy.SetActive(true);
+                    enemyObj.Add(enemy);
                 }
                 break;
             case sceneType.night:
                 foreach (var item in enemyCreateTrans)
                 {
-                    var tmep = ObjectPool.intance.getObjByTag("nightEnemy");
-                    tmep.transform.position = item.position;
-                    tmep.SetActive(true);
-                    enemyObj.Add(tmep);
+                    var enemy = ObjectPool.intance.getObjByTag("nightEnemy");
+                    enemy.transform.position = item.position;
+                    enemy.SetActive(true);
+                    enemyObj.Add(enemy);
                 }
                 break;
         }

@@ -32,8 +32,8 @@ public class guangQuanStateControl : MonoBehaviour {
         guangQuanSmall guangQuanSmall = new guangQuanSmall();
         guangQuanFSM.addState(guangQuanState.small,guangQuanSmall);
 
-        guangQuanBig babyGuangQuanBig = new guangQuanBig();
-        guangQuanFSM.addState(guangQuanState.big, babyGuangQuanBig);
+        guangQuanBig guangQuanBig = new guangQuanBig();
+        guangQuanFSM.addState(guangQuanState.big, guangQuanBig);
 
         guangQuanFSM.changeState(guangQuanState.small);
     }

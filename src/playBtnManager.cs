@@ -279,10 +279,10 @@ public class playBtnManager : MonoBehaviour
                 break;
         }
     }
-    void show(bossImageMove tem,envStatesControl bossEnv)
+    void show(bossImageMove image,envStatesControl bossEnv)
     {
-        tem.startMove = true;
-        tem.bossEnv = bossEnv;
+        image.startMove = true;
+        image.bossEnv = bossEnv;
     }
 
     void dieBtnFanhui(GameObject go)

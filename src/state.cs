@@ -30,9 +30,9 @@ public class eyeAttack : IState
     /// </summary>
     int backIndex, frontIndex;
 
-    public eyeAttack(enemyEyeStateControl temp)
+    public eyeAttack(enemyEyeStateControl control)
     {
-        control = temp;
+        this.control = control;
     }
 
     public void Start()
@@ -106,9 +106,9 @@ public class eyeAttack : IState
 public class eyeDie:IState
 {
     enemyEyeStateControl control;
-    public eyeDie(enemyEyeStateControl temp)
+    public eyeDie(enemyEyeStateControl control)
     {
-        control = temp;
+        this.control = control;
     }
 
     float timer = 1.0f;
@@ -149,9 +149,9 @@ public class eyeDie:IState
 public class eyeIdle:IState
 {
     enemyEyeStateControl control;
-    public eyeIdle(enemyEyeStateControl temp)
+    public eyeIdle(enemyEyeStateControl control)
     {
-        control = temp;
+        this.control = control;
     }
 
     public void Start()
@@ -175,9 +175,9 @@ public class eyeNone:IState
 {
     enemyEyeStateControl control;
 
-    public eyeNone(enemyEyeStateControl temp)
+    public eyeNone(enemyEyeStateControl control)
     {
-        control = temp;
+        this.control = control;
     }
 
     /// <summary>
@@ -227,9 +227,9 @@ public class eyeRun : IState
     /// 状态控制类
     /// </summary>
     enemyEyeStateControl control;
-    public eyeRun(enemyEyeStateControl temp)
+    public eyeRun(enemyEyeStateControl control)
     {
-        control = temp;
+        this.control = control;
     }
 
     public void Start()
