@@ -15,7 +15,7 @@ public class IdleState : IState
 
         // Clears all velocity, including vertical, so an airborne player stops mid-fall until
         // gravity acts.
-        playerRig.velocity = new Vector2(0,0);//速度重置
+        playerRig.velocity = Vector2.zero;//速度重置
         tuoweiPlayer();
         //如果不下落的话，角色会停在空中（bug代码）
         if(!playerStatesControl.intance.isDown)

@@ -50,7 +50,7 @@ public class JumpState : IState
         }
         else
         {
-            playerRig.velocity = new Vector2(0, 0);
+            playerRig.velocity = Vector2.zero;
         }
         AudioControl.intance.playOneShout(audioType.playerJump);
         addForceToPlayer();
@@ -160,7 +160,7 @@ public class JumpState : IState
         }
         if (h > 0)
         {
-            Quaternion q = new Quaternion(0, 0, 0, 1);
+            Quaternion q = Quaternion.identity;
             playerStatesControl.intance.transform.rotation = q;
             playerStatesControl.intance.getRay().localRotation = q;
         }

@@ -80,7 +80,7 @@ public class RunState : IState
         }
         if (h > 0)
         {
-            Quaternion q = new Quaternion(0, 0, 0, 1);
+            Quaternion q = Quaternion.identity;
             playerStatesControl.intance.GetComponent<Transform>().rotation = q;
             playerStatesControl.intance.getRay().localRotation = q;
         }

@@ -40,7 +40,7 @@ public class SlideState : IState
         }
         if (playerStatesControl.intance.isLeft)
         {
-            Quaternion q = new Quaternion(0, 0, 0, 1);
+            Quaternion q = Quaternion.identity;
             playerStatesControl.intance.GetComponent<Transform>().rotation = q;
 
             playerStatesControl.intance.getRay().localRotation = q;

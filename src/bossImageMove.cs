@@ -25,9 +25,9 @@ public class bossImageMove : MonoBehaviour
         if (startMove)
         {
             // Moves 5 units per frame toward the centre, not scaled by deltaTime.
-            transform.localPosition = Vector2.MoveTowards(transform.localPosition, new Vector2(0, 0), speed);
+            transform.localPosition = Vector2.MoveTowards(transform.localPosition, Vector2.zero, speed);
 
-            if (Vector2.Distance(transform.localPosition, new Vector2(0, 0)) < 0.1f)
+            if (Vector2.Distance(transform.localPosition, Vector2.zero) < 0.1f)
             {
                 // Once centred, scale grows from 1 to 3 with elapsed time and then holds. At 4 the
                 // object hides and the boss loads. OnDisable resets timeScale.

@@ -36,7 +36,7 @@ public class bossMoonZidan : MonoBehaviour {
         playerTrans = playerStatesControl.intance.transform.position;
         if (renderColor!=null)
         {
-            renderColor.color = new Color(1, 1, 1, 1);
+            renderColor.color = Color.white;
         }
     }
 

@@ -51,7 +51,7 @@ public class bossSunZidan : MonoBehaviour {
         playerTrans = playerStatesControl.intance.transform.position;
         if (renderColor != null)
         {
-            renderColor.color = new Color(1, 1, 1, 1);
+            renderColor.color = Color.white;
         }
     }
 

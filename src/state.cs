@@ -84,7 +84,7 @@ public class eyeAttack : IState
     /// </summary>
     void getBack()
     {
-        selfTrans.position += new Vector3(-1,0,0);
+        selfTrans.position += Vector3.left;
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ public class eyeAttack : IState
     /// </summary>
     void getFront()
     {
-        selfTrans.position += new Vector3(1, 0, 0);
+        selfTrans.position += Vector3.right;
     }
 
     public void Exit()
@@ -252,7 +252,7 @@ public class eyeRun : IState
         if (playerTrans.position.x - selfTrans.position.x > 0)
         {
             // Changes facing by the sign of the x difference: no turn, or 180 around y.
-            selfTrans.rotation = new Quaternion(0, 0, 0, 1);
+            selfTrans.rotation = Quaternion.identity;
         }
         else
         {
