@@ -74,14 +74,14 @@ public class RunState : IState
         if (h < 0)
         {
             Quaternion q = new Quaternion(0, 180, 0, 0);
-            playerStatesControl.intance.GetComponent<Transform>().rotation = q;
+            playerStatesControl.intance.transform.rotation = q;
             playerStatesControl.intance.getRay().localRotation = q;
 
         }
         if (h > 0)
         {
             Quaternion q = Quaternion.identity;
-            playerStatesControl.intance.GetComponent<Transform>().rotation = q;
+            playerStatesControl.intance.transform.rotation = q;
             playerStatesControl.intance.getRay().localRotation = q;
         }
 

@@ -34,14 +34,14 @@ public class SlideState : IState
         if (playerStatesControl.intance.isRight)
         {
             Quaternion q = new Quaternion(0, 180, 0, 0);
-            playerStatesControl.intance.GetComponent<Transform>().rotation = q;
+            playerStatesControl.intance.transform.rotation = q;
 
             playerStatesControl.intance.getRay().localRotation = q;
         }
         if (playerStatesControl.intance.isLeft)
         {
             Quaternion q = Quaternion.identity;
-            playerStatesControl.intance.GetComponent<Transform>().rotation = q;
+            playerStatesControl.intance.transform.rotation = q;
 
             playerStatesControl.intance.getRay().localRotation = q;
         }

@@ -72,8 +72,8 @@ public class enemyEyeStateControl : MonoBehaviour {
         // Must follow the GetComponent for anim, because enemyEyeAnim reads the Animator in its
         // constructor.
         eyeAnim = new enemyEyeAnim(this);//进行对动画状态类的赋值
-        playerTrans = playerStatesControl.intance.GetComponent<Transform>();//获得playerTransform组件
-        selfTrans = this.GetComponent<Transform>();//获得自身的Transform组件
+        playerTrans = playerStatesControl.intance.transform;//获得playerTransform组件
+        selfTrans = this.transform;//获得自身的Transform组件
     }
 	
 	// Update is called once per frame

@@ -17,7 +17,7 @@ public class moveFloor : MonoBehaviour
     void Start()
     {
         trans = transform.position;
-        pointTrans = transform.Find("pointTrans").GetComponent<Transform>().position;
+        pointTrans = transform.Find("pointTrans").position;
     }
 
 

@@ -10,7 +10,7 @@ public class roate : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Weizhi = gameObject.GetComponent<Transform>();
+        Weizhi = transform;
     }
 
     // Update is called once per frame
