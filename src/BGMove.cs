@@ -29,11 +29,11 @@ public class BGMove : MonoBehaviour {
             //进行背景的转发
             if(player.velocity.x > 0)
             {
-                this.gameObject.GetComponent<RectTransform>().localPosition += new Vector3(2350, 0, 0);//position表示相对于锚点的位置
+                GetComponent<RectTransform>().localPosition += new Vector3(2350, 0, 0);//position表示相对于锚点的位置
             }
             else if(player.velocity.x < 0)
             {
-                this.gameObject.GetComponent<RectTransform>().localPosition -= new Vector3(2350, 0, 0);//position表示相对于锚点的位置
+                GetComponent<RectTransform>().localPosition -= new Vector3(2350, 0, 0);//position表示相对于锚点的位置
             }
         }
 	}

@@ -9,7 +9,7 @@ public class bossSunSecond : IState
 	public void Start()
 	{
         //开启层激光
-        bossSunStatesControl.intance.gameObject.transform.localScale=new Vector3(10,10,1);
+        bossSunStatesControl.intance.transform.localScale=new Vector3(10,10,1);
         bossSunStatesControl.intance.useSecondState();
     }
 

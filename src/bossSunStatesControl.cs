@@ -111,23 +111,23 @@ public class bossSunStatesControl : MonoBehaviour {
 
     public void useSecondState()
     {
-        secondObj.gameObject.SetActive(true);
+        secondObj.SetActive(true);
     }
 
     public void stopSecondState()
     {
-        secondObj.gameObject.SetActive(false);
+        secondObj.SetActive(false);
     }
 
 
     public void useThreeState()
     {
-        threeObj.gameObject.SetActive(true);
+        threeObj.SetActive(true);
     }
 
     public void stopThreeState()
     {
-        threeObj.gameObject.SetActive(false);
+        threeObj.SetActive(false);
     }
     
     public float getDate(int index)

@@ -167,7 +167,7 @@ public class envStatesControl : MonoBehaviour {
         // The end panel appears only in story mode.
         if(boss != null && gameManager.intance.GameType == gameType.story)
         {
-            bossEnd.gameObject.SetActive(true);
+            bossEnd.SetActive(true);
         }
     }
 	

@@ -8,8 +8,8 @@ public class hideTriggerScene : MonoBehaviour
         {
             // Reset the parent scene before it is hidden, so a pooled scene comes back in its
             // starting state when reused.
-            gameObject.transform.parent.GetComponent<envStatesControl>().reSetScene();
-            gameObject.transform.parent.gameObject.SetActive(false);
+            transform.parent.GetComponent<envStatesControl>().reSetScene();
+            transform.parent.gameObject.SetActive(false);
             if(gameManager.intance.GameType == gameType.noEnd)
             {
                 // Only endless mode builds the next scene as each one is left; story mode does not

@@ -56,7 +56,6 @@ namespace UnityEngine
             if (!detached) Engine.addRoot(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => selfActive;
         public bool activeInHierarchy => selfActive && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
